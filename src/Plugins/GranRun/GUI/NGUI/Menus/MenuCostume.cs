@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using JsonFx.Json;
-using ObteNia;
 
 public class MenuCostume : IMenu
 {
