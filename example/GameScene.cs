@@ -229,9 +229,9 @@ public class GameScene
 		Menus.HUDMultiplierLabel = Widget<UILabel>(play.Panel, "HUDMultiplierLabel");
 		Menus.HUDResurrectionsLabel = Widget<UILabel>(play.Panel, "HUDResurrectionsLabel");
 		Menus.StartingConsumablesPanel = Child(play.Panel, "StartingConsumablesPanel");
-		Widget<UISprite>(Menus.StartingConsumablesPanel, "BoostIcon");
+		Widget<UISprite>(Menus.StartingConsumablesPanel, "BoostIcon").spriteName = "boost-icon";
 		Menus.ResurrectionWhiteBack = Child(play.Panel, "ResurrectionWhiteBack");
-		Widget<UISprite>(Menus.ResurrectionWhiteBack, "WhiteFlash");
+		Widget<UISprite>(Menus.ResurrectionWhiteBack, "WhiteFlash").spriteName = "white";
 	}
 
 	/// <summary>A menu on its own object, with its widgets made and wired under its Panel.</summary>

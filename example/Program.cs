@@ -2,6 +2,7 @@
 // loop at a fixed 1/30 s and reads typed commands from standard input, printing the screen after each one.
 //
 //   tap NAME               a tap on the active button of that name
+//   tap X Y                a tap on the screen at that point (pixels, origin bottom left; the screen is 600 x 1024)
 //   key NAME [SECONDS]     a key pressed (Escape, Space, LeftArrow, ... Z, X), or held for that long
 //   swipe left|right|up|down
 //   wait SECONDS
@@ -82,6 +83,13 @@ public class Host
 		switch (words[0])
 		{
 			case "tap":
+				string[] point = rest.Split(' ');
+				float x, y;
+				if (point.Length == 2 && float.TryParse(point[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(point[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+				{
+					Tap(new Vector2(x, y));
+					return null;
+				}
 				GameObject button = FindButton(rest);
 				if (button == null)
 				{
@@ -185,6 +193,15 @@ public class Host
 		Engine.Step(FrameTime);
 	}
 
+	/// <summary>A finger put down and lifted at a screen point (origin bottom left), over two frames.</summary>
+	public void Tap(Vector2 point)
+	{
+		Engine.AddTouch(point, TouchPhase.Began);
+		Engine.Step(FrameTime);
+		Engine.AddTouch(point, TouchPhase.Ended);
+		Engine.Step(FrameTime);
+	}
+
 	public GameObject FindButton(string name)
 	{
 		foreach (GameObject gameObject in Engine.Objects)
@@ -206,7 +223,7 @@ public class Host
 		{
 			if (menu.Panel.activeInHierarchy)
 			{
-				text.AppendLine("[" + menu.gameObject.name + "] " + menu);
+				text.AppendLine("[" + menu.gameObject.name + "]" + (menu.GetType() == typeof(IMenu) ? string.Empty : " " + menu));
 				Describe(menu.Panel, text);
 			}
 		}
@@ -218,26 +235,36 @@ public class Host
 		}
 		if (Scene.MessageBox.Panel.activeInHierarchy)
 		{
-			text.AppendLine("[message] " + Scene.MessageBox.TitleLabel.text + ": " + Scene.MessageBox.MessageLabel.text.Replace(Environment.NewLine, " "));
+			text.AppendLine("[message]");
 			Describe(Scene.MessageBox.Panel, text);
 		}
 		if (menus.NotificationPanel.activeInHierarchy)
 		{
 			text.AppendLine("[notification] " + menus.NotificationTitle.text + ": " + menus.NotificationText.text + " (" + menus.NotificationIcon.spriteName + ")");
 		}
-		if (GameData.GameState != GameState.Menu)
+		if (GameData.GameState == GameState.Playing || menus.LevelEndMenu.IsPanelShowing())
 		{
 			stCell cell = GameData.PlayerCurrentCell;
+			int index = Scene.Track.m_cells.IndexOf(cell);
+			List<string> ahead = new List<string>();
+			for (int i = index + 1; index >= 0 && i < Scene.Track.m_cells.Count; i++)
+			{
+				ahead.Add(Scene.Track.m_cells[i].CellType.ToString());
+			}
 			text.AppendLine(string.Format(CultureInfo.InvariantCulture,
-				"[run] {0}{1} distance {2}m coins {3} score {4:N0} multiplier x{5} cell {6} {7}{8}",
+				"[run] {0}{1} distance {2}m coins {3} score {4:N0} multiplier x{5} cell {6} {7} at {8:0.00}, then {9}{10}",
 				GameData.GameState, GameData.IsInTutorial ? " (tutorial)" : string.Empty, GameData.DistanceThisRun,
 				GameData.CoinsCollectedOnRun, GameData.ScoreThisRun, GameData.GetCurrentInGameMultiplier(),
 				cell == null ? "-" : cell.CellType.ToString(), cell == null ? string.Empty : cell.CellDirection.ToString(),
-				GameData.IsResurrectionActive ? " wings" : string.Empty));
+				GameData.PlayerTimer, string.Join(" ", ahead), GameData.IsResurrectionActive ? " (wings)" : string.Empty));
 			if (Scene.Player.IsDead && cell != null)
 			{
 				text.AppendLine("[death] " + cell.DeathReason);
 			}
+		}
+		if (Engine.QuitRequested)
+		{
+			text.AppendLine("[quit] the game has quit");
 		}
 		for (; m_URLsShown < Engine.OpenedURLs.Count; m_URLsShown++)
 		{
