@@ -234,15 +234,19 @@ public class GameScene
 		Widget<UISprite>(Menus.ResurrectionWhiteBack, "WhiteFlash").spriteName = "white";
 	}
 
-	/// <summary>A menu on its own object, with its widgets made and wired under its Panel.</summary>
+	/// <summary>A menu on its own object, with its widgets made and wired under its Panel before it wakes.</summary>
 	private T Menu<T>(string name, params string[] unwired) where T : IMenu, new()
 	{
 		GameObject root = new GameObject(name);
+		root.SetActive(false);
 		T menu = root.AddComponent<T>();
 		menu.Panel = Child(root, "Panel");
 		menu.Panel.SetActive(false);
 		Wire(menu, menu.Panel, string.Empty, unwired);
 		AllMenus.Add(menu);
+
+		// As a scene loads, Awake comes once the fields are set.
+		root.SetActive(true);
 		return menu;
 	}
 

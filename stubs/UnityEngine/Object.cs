@@ -183,19 +183,43 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			bool waking = value && !m_ActiveSelf;
 			m_ActiveSelf = value;
+			if (waking && activeInHierarchy)
+			{
+				AwakeTree();
+			}
 		}
 
+		/// <summary>Runs Awake at once when the object is active, else once it becomes active, as Unity does.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T component = new T();
 			Attach(component);
 			MonoBehaviour behaviour = component as MonoBehaviour;
-			if (behaviour != null)
+			if (behaviour != null && activeInHierarchy)
 			{
 				behaviour.CallAwake();
 			}
 			return component;
+		}
+
+		private void AwakeTree()
+		{
+			foreach (Component component in m_Components.ToArray())
+			{
+				if (component is MonoBehaviour)
+				{
+					((MonoBehaviour)component).CallAwake();
+				}
+			}
+			foreach (Transform child in m_Transform.m_Children.ToArray())
+			{
+				if (child.gameObject.m_ActiveSelf)
+				{
+					child.gameObject.AwakeTree();
+				}
+			}
 		}
 
 		internal void Attach(Component component)
