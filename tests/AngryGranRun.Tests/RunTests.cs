@@ -33,15 +33,6 @@ public class RunTests
 
 	private static readonly enCellType[] Straight = { enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run };
 
-	/// <summary>Takes away the coins laid at random, so that only a test's own coins are there.</summary>
-	private static void ClearCoins(Host host)
-	{
-		foreach (stCell cell in host.Scene.Track.m_cells)
-		{
-			cell.m_Coins.Clear();
-		}
-	}
-
 	[Theory]
 	[InlineData(enCellType.JumpGap, "up", true)]
 	[InlineData(enCellType.JumpGap, "UpArrow", true)]
@@ -109,7 +100,6 @@ public class RunTests
 	public void CoinsAddToTheRunAndFillTheMultiplier() => Game.Run(() =>
 	{
 		Host host = Game.StartRun(Straight);
-		ClearCoins(host);
 		stCell cell = host.Scene.Track.m_cells[2];
 		host.Scene.Coins.PlaceCoins(cell);
 		GameData.MultiplierHeight = 0.95f;
@@ -128,7 +118,6 @@ public class RunTests
 	public void CoinsLeftBehindAreMissed() => Game.Run(() =>
 	{
 		Host host = Game.StartRun(Straight);
-		ClearCoins(host);
 		stCell cell = host.Scene.Track.m_cells[3];
 		host.Scene.Coins.PlaceCoins(cell);
 
@@ -146,7 +135,6 @@ public class RunTests
 	public void AChavRunIntoIsBashedForScoreAndCoins() => Game.Run(() =>
 	{
 		Host host = Game.StartRun(enCellType.Run, enCellType.Run, enCellType.Run, enCellType.ChavBash, enCellType.Run);
-		ClearCoins(host);
 		Assert.True(host.ReachCell(enCellType.ChavBash, 0.01f));
 		float score = GameData.ScoreThisRun;
 
@@ -163,7 +151,6 @@ public class RunTests
 	public void ScoreGrowsWithTheMultiplierAndDistanceByTheCell() => Game.Run(() =>
 	{
 		Host host = Game.StartRun(Straight);
-		ClearCoins(host);
 		host.Wait(1f);
 		float before = GameData.ScoreThisRun;
 		host.Wait(Host.FrameTime);
