@@ -67,7 +67,7 @@ public static class Game
 		return host;
 	}
 
-	/// <summary>Starts a run after the tutorial, with these cells first and nothing lying on the cells laid.</summary>
+	/// <summary>Starts a run after the tutorial, with these cells first.</summary>
 	public static Host StartRun(params enCellType[] cells)
 	{
 		Host host = Start();
@@ -75,11 +75,6 @@ public static class Game
 		GameData.TileForceSpawnList.AddRange(cells);
 		host.Run("tap ScreenButton");
 		Assert.True(host.WaitUntil(() => GameData.GameState == GameState.Playing));
-		foreach (stCell cell in host.Scene.Track.m_cells)
-		{
-			cell.m_Coins.Clear();
-			cell.PowerUp = null;
-		}
 		return host;
 	}
 

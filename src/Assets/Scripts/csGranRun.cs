@@ -113,6 +113,7 @@ public class csGranRun : MonoBehaviour
     private stCell MakeCell(enCellDir direction, Vector3 position)
     {
         bool forced = true;
+        bool plain = false;
         enCellType type;
 
         if (GameData.IsInTutorial && m_CellsMade < GameConstants.TutorialCells.Length)
@@ -121,8 +122,10 @@ public class csGranRun : MonoBehaviour
         }
         else if (GameData.TileForceSpawnList.Count > 0)
         {
+            // Cells asked for by name (the safe cells after a resurrection) are laid bare
             type = GameData.TileForceSpawnList[0];
             GameData.TileForceSpawnList.RemoveAt(0);
+            plain = true;
         }
         else
         {
@@ -147,7 +150,7 @@ public class csGranRun : MonoBehaviour
         {
             m_ChavManager.PlaceChavs(cell);
         }
-        else if (type == enCellType.Run && m_CellsMade > 1)
+        else if (type == enCellType.Run && m_CellsMade > 1 && !plain)
         {
             if (Random.Range(0f, 1f) < GameConstants.CoinSpawnChance)
             {
