@@ -12,7 +12,7 @@ public class csGranRun : MonoBehaviour
     private const float ObstacleChance = 0.5f;
 
     /// <summary>
-    /// The cells laid now: [0] is where a run starts, then the one the player is on, then those ahead.
+    /// The cells laid now: the one the player is on ([0], where a run starts), then those ahead of her.
     /// </summary>
     public List<stCell> m_cells = new List<stCell>();
 
