@@ -9,6 +9,9 @@ public static class AppStore
 	private static Dictionary<string, string> s_Prices = new Dictionary<string, string>();
 	private static HashSet<string> s_Paid = new HashSet<string>();
 
+	/// <summary>Every product the player was asked to pay for, in order.</summary>
+	public static List<string> Requested = new List<string>();
+
 	/// <summary>For tests only.</summary>
 	public static void SetPrice(string sku, string price)
 	{
@@ -31,6 +34,7 @@ public static class AppStore
 	/// <summary>Asks the player to pay; true when paid.</summary>
 	public static bool Purchase(string sku)
 	{
+		Requested.Add(sku);
 		bool paid = s_Paid.Contains(sku);
 		Debug.Log("AppStore: purchase of " + sku + (paid ? " paid" : " not paid"));
 		return paid;

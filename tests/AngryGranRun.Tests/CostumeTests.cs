@@ -127,7 +127,7 @@ public class CostumeTests
 		Assert.True(host.Scene.MoreCoinsMenu.IsPanelShowing());
 
 		host.Wait(2f);
-		Assert.Contains("InitiatedPurchase Purchase=" + AVInAppUnity.DiamondPurchase.Name, Flurry.Events);
+		Assert.Equal(new[] { AVInAppUnity.DiamondPurchase.Name }, AppStore.Requested);
 	});
 
 	[Fact]

@@ -44,7 +44,7 @@ public class StoreMenuTests
 		foreach (MenuMoreCoins.IAPButton pack in Packs(host.Scene.MoreCoinsMenu))
 		{
 			host.Run("tap " + pack.ButtonHandler.gameObject.name);
-			Assert.Contains("InitiatedPurchase Purchase=" + pack.priceLabel.IAPID.Name, Flurry.Events);
+			Assert.Equal(pack.priceLabel.IAPID.Name, AppStore.Requested[AppStore.Requested.Count - 1]);
 		}
 		Assert.Equal(0, PlayerData.Coins);
 		Assert.Equal(0, PlayerData.Gems);
@@ -66,6 +66,7 @@ public class StoreMenuTests
 
 		AppStore.MarkPaid(AVInAppUnity.BronzePurchasePromo.Name);
 		host.Run("tap GoldPack1Button.ButtonHandler");
+		Assert.Equal(new[] { AVInAppUnity.BronzePurchasePromo.Name }, AppStore.Requested);
 		Assert.Equal(9999, PlayerData.Coins);
 	});
 
