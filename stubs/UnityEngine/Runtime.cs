@@ -170,8 +170,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static string GetString(string key) { return GetString(key, string.Empty); }
 
 		public static int GetInt(string key, int defaultValue)
 		{

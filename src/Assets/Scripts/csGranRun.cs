@@ -78,7 +78,7 @@ public class csGranRun : MonoBehaviour
     /// </summary>
     public void CreateResurrectionCells()
     {
-        int current = Mathf.Min(m_cells.IndexOf(GameData.PlayerCurrentCell), m_cells.Count - 1);
+        int current = m_cells.IndexOf(GameData.PlayerCurrentCell);
         while (m_cells.Count > current + 1)
         {
             RemoveCell(m_cells[m_cells.Count - 1]);
