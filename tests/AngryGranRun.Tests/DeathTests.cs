@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -46,6 +47,26 @@ public class DeathTests
 			Assert.Equal("Play 3 games", host.Scene.Menus.NotificationText.text);
 		});
 	}
+
+	[Fact]
+	public void TwoObstaclesMetAtOnceKillOnceAndTheRunIsSavedOnce() => Game.Run(() =>
+	{
+		Host host = Game.StartRun(enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run, enCellType.JumpGap);
+		CellCollisionArea area = new CellCollisionArea();
+		area.LengthStart = 0.4f;
+		area.LengthEnd = 0.6f;
+		area.LeanStart = -1f;
+		area.LeanEnd = 1f;
+		host.Scene.Track.m_cells[4].ContainedCollisionAreas = new List<CellCollisionArea> { area, area };
+
+		Assert.True(host.WaitUntil(() => host.Scene.Player.IsDead));
+		host.Wait(2f);
+
+		Assert.True(host.Scene.Menus.LevelEndMenu.IsPanelShowing());
+		Assert.Single(Flurry.Events, e => e.StartsWith("DeathReason"));
+		Assert.Equal(GameData.DistanceThisRun, PlayerData.TotalDistance);
+		Assert.Equal(GameData.CoinsCollectedOnRun, PlayerData.Coins);
+	});
 
 	[Fact]
 	public void AchievementsReachedInARunAreAwardedOnceWithANotificationAndSaved() => Game.Run(() =>

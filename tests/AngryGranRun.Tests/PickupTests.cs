@@ -57,6 +57,22 @@ public class PickupTests
 	});
 
 	[Fact]
+	public void ABoostAddsOnlyItsOwnDistance() => Game.Run(() =>
+	{
+		Host host = Game.StartRun(enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run);
+		GameData.IsBoosting = true;
+		int start = GameData.DistanceThisRun;
+		for (int cells = 0; cells < 4; cells++)
+		{
+			Assert.True(host.LeaveCell());
+		}
+
+		// 25 m a cell, and the boost's own 25 m a second (nothing whole in a frame of 1/30 s)
+		Assert.True(GameData.IsBoosting);
+		Assert.Equal(start + 100, GameData.DistanceThisRun);
+	});
+
+	[Fact]
 	public void SlowTimeSlowsTheRun() => Game.Run(() =>
 	{
 		Host host = RunOnto(PowerUpType.SlowTime, enCellType.Run, enCellType.Run, enCellType.Run);
