@@ -336,7 +336,7 @@ public class GameScene
 		}
 		if (rendered)
 		{
-			prefab.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+			prefab.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
 		}
 		return Engine.MakePrefab(prefab);
 	}

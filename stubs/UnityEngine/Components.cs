@@ -41,14 +41,33 @@ namespace UnityEngine
 		}
 	}
 
-	public class Renderer : Component
+	/// <summary>Abstract as in Unity: an object is given a kind of renderer, never the base type.</summary>
+	public abstract class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material material;
 	}
 
+	public class MeshRenderer : Renderer
+	{
+	}
+
 	public class SkinnedMeshRenderer : Renderer
 	{
+	}
+
+	public class Mesh : Object
+	{
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+	}
+
+	public enum PrimitiveType
+	{
+		Quad
 	}
 
 	public class BoxCollider : Component

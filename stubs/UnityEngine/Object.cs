@@ -156,6 +156,15 @@ namespace UnityEngine
 			Engine.s_Objects.Add(this);
 		}
 
+		/// <summary>An object holding the primitive's mesh and a renderer that draws it.</summary>
+		public static GameObject CreatePrimitive(PrimitiveType type)
+		{
+			GameObject primitive = new GameObject(type.ToString());
+			primitive.AddComponent<MeshFilter>().mesh = new Mesh();
+			primitive.AddComponent<MeshRenderer>();
+			return primitive;
+		}
+
 		public Transform transform
 		{
 			get { return m_Transform; }

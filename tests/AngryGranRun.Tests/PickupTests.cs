@@ -31,6 +31,9 @@ public class PickupTests
 	{
 		Host host = RunOnto(PowerUpType.Magnet, enCellType.Run, enCellType.Run);
 		Assert.True(GameData.MagnetTimeRemaining > 0f);
+		MeshFilter billboard = (MeshFilter)Object.FindObjectOfType(typeof(MeshFilter));
+		Assert.NotNull(billboard.mesh);
+		Assert.True(billboard.renderer.enabled);
 
 		stCell next = host.Scene.Track.m_cells[host.Scene.Track.m_cells.IndexOf(GameData.PlayerCurrentCell) + 1];
 		host.Scene.Coins.PlaceCoins(next);

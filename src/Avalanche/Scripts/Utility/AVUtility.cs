@@ -22,9 +22,9 @@ public static class AVUtility
 	/// </summary>
 	public static GameObject CreateBillboardWithMaterial(Material material, float size)
 	{
-		GameObject billboard = new GameObject("Billboard");
+		GameObject billboard = GameObject.CreatePrimitive(PrimitiveType.Quad);
 		billboard.transform.localScale = new Vector3(size, size, size);
-		billboard.AddComponent<Renderer>().material = material;
+		billboard.renderer.material = material;
 		return billboard;
 	}
 	
