@@ -134,7 +134,6 @@ public class GameScene
 		{
 			Nest(pack.OfferBadgeParent, pack.OfferBadgeAmount, pack.OfferBadgeBackground);
 		}
-		MoreCoinsMenu.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
 
 		AchievementsMenu = Menu<MenuAchievements>("AchievementsMenu");
 		AchievementsMenu.Achievements = new MenuAchievements.AchievementTab[AchievementData.Achievements.Length];

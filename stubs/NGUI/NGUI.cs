@@ -49,10 +49,6 @@ public class UIPanel : MonoBehaviour
 {
 }
 
-public class UIDraggablePanel : MonoBehaviour
-{
-}
-
 public class UIButtonScale : MonoBehaviour
 {
 	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);

@@ -421,7 +421,7 @@ public class AchievementData
     #endregion
 
     /// <summary>
-    /// The prefix used for storing the data in PlayerPrefs. este will be combined with numebers to create unique names e.g "0xB16B00B51"
+    /// The prefix used for storing the data in PlayerPrefs. This will be combined with numbers to create unique names e.g "0xB16B00B51"
     /// </summary>
     private const string m_AchievementPrefix = "0xB16B00B5";
 

@@ -295,7 +295,7 @@ public class MenuMoreCoins : IMenu
 
         yield return new WaitForSeconds(TWEEN_POSITION_TIME / 15);
 
-        AVUtility.TweenPositionEaseInOut(ButtonParentObject, TWEEN_POSITION_TIME, new Vector3(0, 0, 0));
+        AVUtility.TweenPositionEaseInOut(ButtonParentObject, TWEEN_POSITION_TIME, Vector3.zero);
 
         yield return new WaitForSeconds(TWEEN_POSITION_TIME);
 
@@ -335,7 +335,6 @@ public class MenuMoreCoins : IMenu
             yield return new WaitForSeconds(0.5f);
         }
 
-        UIDraggablePanel panel = ScrollPanel.GetComponent<UIDraggablePanel>();
         SpringPanel.Begin(ScrollPanel.gameObject, new Vector3(-143.5f, 800, 0), 6);
         yield return new WaitForSeconds(1.0f);
         ResourcesButtonOnClick(this, null);
@@ -971,7 +970,7 @@ public class MenuMoreCoins : IMenu
                     yield return new WaitForEndOfFrame();
                 }
 
-                priceLabel.label.text = priceLabel.PromoIAPID.Price.ToString();
+                priceLabel.label.text = priceLabel.PromoIAPID.Price;
             }
             else
             {
@@ -981,7 +980,7 @@ public class MenuMoreCoins : IMenu
                     yield return new WaitForEndOfFrame();
                 }
 
-                priceLabel.label.text = priceLabel.IAPID.Price.ToString();
+                priceLabel.label.text = priceLabel.IAPID.Price;
             }
 
             

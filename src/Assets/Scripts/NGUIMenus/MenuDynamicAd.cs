@@ -57,7 +57,7 @@ public class MenuDynamicAd : IMenu
 		AdvertTexture.depth = 2;
 		
 		UIButtonScale buttonScale = AdvertTexture.gameObject.AddComponent<UIButtonScale>();
-        buttonScale.hover = new Vector3( 1.0f, 1.0f, 1.0f);
+        buttonScale.hover = Vector3.one;
         buttonScale.pressed = new Vector3( 0.975f, 0.975f, 0.975f);
         buttonScale.duration = 0.2f;
 		

@@ -275,8 +275,8 @@ public class MenuMain : IMenu
 				
 		TweenAlpha.Begin( TapToPlayLabel.gameObject, TWEEN_POSITION_TIME, 1.0f );
         AVUtility.TweenPositionEaseInOut( TitleParentObject, TWEEN_POSITION_TIME, new Vector3( 0.0f, -250.0f, 0.0f ) );
-		AVUtility.TweenPositionEaseInOut( XmasButtonParentObject, TWEEN_POSITION_TIME, new Vector3( 0.0f, 0.0f, 0.0f ) );
-        AVUtility.TweenPositionEaseInOut( ButtonsParent, TWEEN_POSITION_TIME, new Vector3( 0.0f, 0.0f, 0.0f ) );
+		AVUtility.TweenPositionEaseInOut( XmasButtonParentObject, TWEEN_POSITION_TIME, Vector3.zero );
+        AVUtility.TweenPositionEaseInOut( ButtonsParent, TWEEN_POSITION_TIME, Vector3.zero );
 		
 		if (m_NumTimesInterstitialShown > 0)
 		{

@@ -94,7 +94,7 @@ public class MenuAchievements : IMenu
 		m_Animating = true;
 		
 		ButtonParentObject.transform.localPosition = new Vector3(0f, -240f, 0f);
-		AVUtility.TweenPositionEaseInOut(ButtonParentObject, TWEEN_POSITION_TIME, new Vector3(0f, 0f, 0f));
+		AVUtility.TweenPositionEaseInOut(ButtonParentObject, TWEEN_POSITION_TIME, Vector3.zero);
 		
 		yield return new WaitForSeconds(TWEEN_POSITION_TIME);
 		

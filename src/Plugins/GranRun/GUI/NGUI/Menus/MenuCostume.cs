@@ -186,7 +186,7 @@ public class MenuCostume : IMenu
 			}
 			else 
 			{
-				int price = (int)NMenuManager.Manager.CanSpendAmountAndPurchase(Characters.GetPriceForPrefab(info.ObjectData));
+				int price = NMenuManager.Manager.CanSpendAmountAndPurchase(Characters.GetPriceForPrefab(info.ObjectData));
 
 				if (price == 0)
 				{
@@ -214,7 +214,7 @@ public class MenuCostume : IMenu
 		m_Animating = true;
 
 		AVUtility.TweenPositionEaseInOut(PanelParent, TWEEN_POSITION_TIME, new Vector3(0f, 30f, 0f));
-		AVUtility.TweenPositionEaseInOut(BottomButtonParent, TWEEN_POSITION_TIME, new Vector3(0f, 0f, 0f));
+		AVUtility.TweenPositionEaseInOut(BottomButtonParent, TWEEN_POSITION_TIME, Vector3.zero);
 
 		yield return new WaitForSeconds(TWEEN_POSITION_TIME);
 
