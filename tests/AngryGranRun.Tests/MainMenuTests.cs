@@ -26,12 +26,14 @@ public class MainMenuTests
 	public void EachButtonOpensItsPanel(string button, string menu) => Game.Run(() =>
 	{
 		Host host = Game.Start();
+		host.Wait(1f);
 		host.Run("tap " + button);
 		host.Wait(0.5f);
 
 		IMenu opened = (IMenu)typeof(NMenuManager).GetField(menu).GetValue(host.Scene.Menus);
 		Assert.True(opened.IsPanelShowing());
 		Assert.False(host.Scene.MainMenu.IsPanelShowing());
+		Assert.Equal(-240f, host.Scene.MainMenu.ButtonsParent.transform.localPosition.y, 3);
 	});
 
 	[Fact]

@@ -65,14 +65,16 @@ public class PickupTests
 		Host host = Game.StartRun(enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run, enCellType.Run);
 		GameData.IsBoosting = true;
 		int start = GameData.DistanceThisRun;
+		float started = Time.time;
 		for (int cells = 0; cells < 4; cells++)
 		{
 			Assert.True(host.LeaveCell());
 		}
 
-		// 25 m a cell, and the boost's own 25 m a second (nothing whole in a frame of 1/30 s)
+		// 25 m a cell, and the boost's own 25 m a second, though a frame of 1/30 s covers less than a whole metre
+		int boosted = (int)(25f * (Time.time - started));
 		Assert.True(GameData.IsBoosting);
-		Assert.Equal(start + 100, GameData.DistanceThisRun);
+		Assert.InRange(GameData.DistanceThisRun - start - 100, boosted - 1, boosted);
 	});
 
 	[Fact]

@@ -25,7 +25,11 @@ public class AudioManager : MonoBehaviour
     private void Awake()
     {
         Manager = this;
-        m_Source = GetComponent<AudioSource>() ?? gameObject.AddComponent<AudioSource>();
+        m_Source = GetComponent<AudioSource>();
+        if (m_Source == null)
+        {
+            m_Source = gameObject.AddComponent<AudioSource>();
+        }
     }
 
     public void PlaySound(AudioClip clip)

@@ -223,7 +223,7 @@ public class MenuMain : IMenu
 	{
         if( AVUtility.IsIOSDeviceGash() == false )
         {
-    		if(IsPanelShowing())
+    		if(IsPanelShowing() && m_Animating == false)
     		{
     			// Move the bottom set of buttons based on the height of the advert
     			float curAdHeight = AVAdwhirlManager.Instance.GetAdvertHeight();
