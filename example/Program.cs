@@ -106,10 +106,15 @@ public class Host
 				{
 					return "no key named \"" + keyWords[0] + "\"";
 				}
+				float held = 0f;
+				if (keyWords.Length > 1 && !float.TryParse(keyWords[1], NumberStyles.Float, CultureInfo.InvariantCulture, out held))
+				{
+					return "key NAME [SECONDS]";
+				}
 				if (keyWords.Length > 1)
 				{
 					Engine.HoldKey(key, true);
-					Wait(float.Parse(keyWords[1], CultureInfo.InvariantCulture));
+					Wait(held);
 					Engine.HoldKey(key, false);
 				}
 				else

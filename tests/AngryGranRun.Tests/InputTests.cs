@@ -46,4 +46,12 @@ public class InputTests
 		host.Run("tap 300 500");
 		Assert.False(InputManager.Instance.HasDoubleTapped());
 	});
+
+	[Fact]
+	public void AKeyHeldForNoNumberOfSecondsIsAUsageError() => Game.Run(() =>
+	{
+		Host host = Game.Start();
+		Assert.Equal("key NAME [SECONDS]", host.Run("key Space  0.5"));
+		Assert.False(Input.GetKey(KeyCode.Space));
+	});
 }
