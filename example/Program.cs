@@ -106,13 +106,13 @@ public class Host
 				{
 					return "no key named \"" + keyWords[0] + "\"";
 				}
-				float held = 0f;
-				if (keyWords.Length > 1 && !float.TryParse(keyWords[1], NumberStyles.Float, CultureInfo.InvariantCulture, out held))
-				{
-					return "key NAME [SECONDS]";
-				}
 				if (keyWords.Length > 1)
 				{
+					float held;
+					if (!float.TryParse(keyWords[1], NumberStyles.Float, CultureInfo.InvariantCulture, out held))
+					{
+						return "key NAME [SECONDS]";
+					}
 					Engine.HoldKey(key, true);
 					Wait(held);
 					Engine.HoldKey(key, false);
